@@ -10,8 +10,8 @@ namespace TelteRo.StreamerDirOptionBuilder
 		/// Extensions carry their leading dot so they can be appended straight to the application
 		/// name, e.g. "foo" gives "foo.dir".
 		/// </summary>
-		public static  string DIR_EXTN="."+"dir";
-		public static  string OTV_EXTN="." +"otv"; 
+		public static  string DIR_EXTN=".dir";
+		public static  string OTV_EXTN=".otv"; 
 		/// <summary>
 		/// Option building matches these as substrings of a node's type, but the build rule matches
 		/// them exactly.
