@@ -81,7 +81,7 @@ namespace TelteRo.StreamerDirOptionBuilder
 
 				// If there is no root "nodes" element, root is null, and the exception is caught
 				// below so the method returns false.
-				XmlElement root=(XmlElement)doc["nodes"];
+				XmlElement root=doc["nodes"];
 				XmlNodeList obtNodeList=root.GetElementsByTagName("node");
 
 				// Nodes keep document order, which sets the order of the options and which
